@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace VersionCheckService.Models
+{
+    public interface IVersionCheckService
+    {
+        Task CheckForUpdateAsync(VersionCheckTiming timing);
+    }
+}

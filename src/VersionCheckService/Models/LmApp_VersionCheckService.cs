@@ -1,0 +1,45 @@
+using log4net;
+using Prism.Dialogs;
+using System;
+using System.Threading.Tasks;
+using Unity;
+
+namespace VersionCheckService.Models
+{
+    public class LmApp_VersionCheckService : VersionCheckService, IVersionCheckService
+    {
+        /// <summary>
+        /// DI用HttpClient
+        /// </summary>
+        [Dependency]
+        public System.Net.Http.HttpClient? HttpClient { get; set; }
+        [Dependency]
+        public IVersionInfo? VersionInfo { get; set; }
+        [Dependency]
+        public IDialogService? DialogService { get; set; }
+        [Dependency]
+        public ILog? Log { get; set; }
+
+        private readonly string appName = "リーグ戦運営支援ソフト（LM-App）";
+        private readonly string rawUrl = "https://updates.example/lmapp/raw/LmApp_Version.json";
+
+        public LmApp_VersionCheckService()
+        { }
+
+        public async Task CheckForUpdateAsync(VersionCheckTiming timing)
+        {
+            // キャッシュ回避：ticks（タイムスタンプ）を付けてCDNのキャッシュを無効化
+            var requestUri = $"{rawUrl}?t={DateTime.UtcNow.Ticks}";
+            var uri = new Uri(requestUri);
+            var Result = await CheckForUpdateAsync(appName,uri, HttpClient!, VersionInfo!, Log!);
+
+            if (timing == VersionCheckTiming.FirstOpening
+                && Result.IsUpdateAvailable == false)
+                return;
+
+            var parameters = new DialogParameters() { { "VersionResult", Result } ,{"VersionInfo",VersionInfo! } };
+            DialogService!.Show("UcVersionCheckResult", parameters, null, "VersionCheck");
+            return;
+        }
+    }
+}

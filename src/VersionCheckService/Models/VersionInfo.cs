@@ -1,0 +1,2 @@
+namespace VersionCheckService.Models;
+public record VersionInfo(string AppName, Version ProductVersion, Version FileVersion) : IVersionInfo;
