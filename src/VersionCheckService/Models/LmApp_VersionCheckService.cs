@@ -33,7 +33,7 @@ namespace VersionCheckService.Models
             var uri = new Uri(requestUri);
             var Result = await CheckForUpdateAsync(appName,uri, HttpClient!, VersionInfo!, Log!);
 
-            if (timing == VersionCheckTiming.FirstOpening
+            if (timing == VersionCheckTiming.Loading
                 && Result.IsUpdateAvailable == false)
                 return;
 
