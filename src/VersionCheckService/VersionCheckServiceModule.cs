@@ -15,6 +15,8 @@ namespace VersionCheckService
 
         public void RegisterTypes(IContainerRegistry containerRegistry)
         {
+            containerRegistry.RegisterDialog<UcVersionCheckResult, UcVersionCheckResultViewModel>();
+            containerRegistry.RegisterDialogWindow<VersionCheckWindow>("VersionCheck");
         }
     }
 }

@@ -1,4 +1,5 @@
 // Prism の代替（スタブ）：Prism.Ioc のうち、このモジュールとホストが呼ぶメンバだけを Unity コンテナの上に実装する。
+using Prism.Dialogs;
 using Unity;
 
 namespace Prism.Ioc
@@ -17,6 +18,16 @@ namespace Prism.Ioc
         /// インスタンスを登録します
         /// </summary>
         IContainerRegistry RegisterInstance<TInterface>(TInterface instance);
+
+        /// <summary>
+        /// View を ViewModel とともに、View の型名のダイアログとして登録します
+        /// </summary>
+        IContainerRegistry RegisterDialog<TView, TViewModel>() where TViewModel : IDialogAware;
+
+        /// <summary>
+        /// ダイアログを載せるウィンドウを名前付きで登録します
+        /// </summary>
+        IContainerRegistry RegisterDialogWindow<TWindow>(string name) where TWindow : IDialogWindow;
     }
 
     /// <summary>
@@ -51,6 +62,19 @@ namespace Prism.Ioc
         public IContainerRegistry RegisterInstance<TInterface>(TInterface instance)
         {
             container.RegisterInstance(instance);
+            return this;
+        }
+
+        public IContainerRegistry RegisterDialog<TView, TViewModel>() where TViewModel : IDialogAware
+        {
+            container.RegisterType<object, TView>(typeof(TView).Name);
+            container.RegisterType<IDialogAware, TViewModel>(typeof(TView).Name);
+            return this;
+        }
+
+        public IContainerRegistry RegisterDialogWindow<TWindow>(string name) where TWindow : IDialogWindow
+        {
+            container.RegisterType<IDialogWindow, TWindow>(name);
             return this;
         }
 
