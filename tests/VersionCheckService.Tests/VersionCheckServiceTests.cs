@@ -47,6 +47,7 @@ namespace VersionCheckService.Tests
         [InlineData("1.0.0", false, false)]
         [InlineData("1.1.0", false, true)]
         [InlineData("1.0.0", true, true)]
+        [InlineData("", false, false)]
         public async Task NewerVersionIsAnUpdateAndMandatoryWhenFlaggedOrBelowMinimum(string minimum, bool isMandatory, bool expectedMandatory)
         {
             server.Body = Json("1.2.0", minimum, isMandatory);
@@ -61,6 +62,7 @@ namespace VersionCheckService.Tests
         [Theory]
         [InlineData(HttpStatusCode.InternalServerError, "{}")]
         [InlineData(HttpStatusCode.OK, "not json")]
+        [InlineData(HttpStatusCode.OK, "{\"latestVersion\":\"1.x\"}")]
         public async Task FailedFetchGivesEmptyResultWithAppName(HttpStatusCode status, string body)
         {
             server.Status = status;

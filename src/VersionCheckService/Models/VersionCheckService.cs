@@ -45,14 +45,13 @@ namespace VersionCheckService.Models
             }
 
             
-            if (checkVersionInfo == null)
+            if (checkVersionInfo == null || !Version.TryParse(checkVersionInfo.LatestVersion, out var latest))
             {
                 return new VersionResult(appName ,false, false, "","","","", "");
             }
 
             // 2. バージョン比較
-            var latest = Version.Parse(checkVersionInfo.LatestVersion);
-            var minimum = Version.Parse(checkVersionInfo.MinimumRequiredVersion);
+            Version.TryParse(checkVersionInfo.MinimumRequiredVersion, out var minimum);
 
             // 現在動いているアプリのバージョン (ProductVersion を使う)
             var current = VersionInfo.ProductVersion;
