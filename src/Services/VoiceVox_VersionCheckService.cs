@@ -74,12 +74,12 @@ namespace VersionCheckService.Models
             VersionResult result = await CheckForUpdateAsync(appName, new Uri(url), HttpClient, versionInfo, Log);
             if (timing == VersionCheckTiming.Loading && !result.IsUpdateAvailable) return;
 
-            var pram = new DialogParameters
+            var parameters = new DialogParameters
             {
                 {"VersionResult",result },
                 {"VersionInfo", versionInfo },
             };
-            DialogService.Show("UcVersionCheckResult", pram, null, "VersionCheck");
+            DialogService.Show("UcVersionCheckResult", parameters, null, "VersionCheck");
         }
         #endregion
     }
